@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts a scene of the example afresh and plays it through the engine stand-in.</summary>
+static class Play
+{
+    public static void Scene(int buildIndex, Action prefs = null)
+    {
+        PlayerPrefs.DeleteAll();
+        prefs?.Invoke();
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Application.quitting = false;
+        Application.openedURL = null;
+        Program.RegisterScenes();
+        EngineHost.LoadScene(buildIndex);
+        EngineHost.Run(0.1f);
+    }
+
+    public static void Click(string path) => Assert.True(EngineHost.Click(GameObject.Find(path)), "no button at " + path);
+
+    public static string Text(string path) => GameObject.Find(path).GetComponent<Text>().text;
+
+    public static bool Shown(string path) => GameObject.Find(path);
+}
