@@ -376,9 +376,8 @@ public class UI_Manager : MonoBehaviour {
     }
     public void FinalDiscriptionCoin()
     {
-        // A zero result is rejected, so the coins must be strictly more than the price: 300 coins
-        // buy a 200 car but not a 300 one.
-        if (int.Parse(Coins.text) - int.Parse(Price.text) > 0)
+        // Coins at least the price buy the car: 300 coins buy a 300 car, leaving 0.
+        if (int.Parse(Coins.text) - int.Parse(Price.text) >= 0)
         {
             DiscriptionText.text = "Your Current Credit Is "+ Coins.text + "\n\rYou want to purchase " + Cars[CurrentActiveCarIndex].name + " for " + Price.text+"\n\r Your Remainig Credit Will Be "+ (int.Parse(Coins.text) - int.Parse(Price.text));
         }
@@ -436,20 +435,27 @@ public class UI_Manager : MonoBehaviour {
     }
     public void SaveSelectedVehicleAndAds()
     {
-        // A locked car shows "Buy", so this button only records a selection for owned cars.
+        // An owned car shows "Select" and is recorded; a locked car shows "Buy" and opens the store.
         if (SelectButton.transform.FindChild("Text").GetComponent<Text>().text == "Select")
         {
             PlayerPrefs.SetInt("SelectedVehicle", CurrentActiveCarIndex);
             CarSelection.SetActive(false);
             LevelSelection.SetActive(true);
         }
+        else
+        {
+            CoinInfoAndPrice();
+            CarParchasePanel.SetActive(true);
+        }
     }
     public void UnlockViaCoin()
     {
-        // Uses the same strictly-greater rule as FinalDiscriptionCoin.
-        if (int.Parse(Coins.text) - int.Parse(Price.text) > 0)
+        // Uses the same rule as FinalDiscriptionCoin, and takes the price from the coins.
+        if (int.Parse(Coins.text) - int.Parse(Price.text) >= 0)
         {
             PlayerPrefs.SetString("Vehicle" + CurrentActiveCarIndex, "Unlocked");
+            PlayerPrefs.SetInt("Coins", int.Parse(Coins.text) - int.Parse(Price.text));
+            Coins.text = PlayerPrefs.GetInt("Coins").ToString();
             CarsLocker();
             AdsResult[2].SetActive(false);
             // The animator is swapped while the object is inactive so the clip starts over when it
@@ -552,7 +558,7 @@ public class UI_Manager : MonoBehaviour {
     {
         StartLoading.SetActive(true);
         yield return new WaitForSeconds(0.001f);
-        if(PlayerPrefs.GetString("Audio")!= "On")
+        if(PlayerPrefs.GetString("Audio", "On")!= "On")
         {
             transform.GetComponent<AudioSource>().mute = true;
         }
@@ -604,9 +610,8 @@ public class UI_Manager : MonoBehaviour {
             if (load.progress < 0.9f)
             {
                 LoadingBar.fillAmount = load.progress / 0.9f;
-                // Below 0.9 the text shows the raw progress: 0.45 fills half the bar but reads
-                // "45%".
-                percentage = (load.progress) * 100;
+                // The text follows the bar: 0.45 fills half the bar and reads "50%".
+                percentage = (load.progress / 0.9f) * 100;
                 LoadingBarTex.text = (int)percentage + "%";
 
 
