@@ -39,8 +39,7 @@ public class ControlsTutorial : MonoBehaviour
 
         if (CF2Input.GetKeyDown(KeyCode.Escape))
         {
-            CFCursor.lockState = CursorLockMode.Locked;
-            // Escape keeps the cursor locked but shows it.
+            CFCursor.lockState = CursorLockMode.None;
             CFCursor.visible = true;
         }
     }

@@ -158,9 +158,9 @@ public class GamePlay : MonoBehaviour {
     
     /// <summary>
     /// Counts down once per second of scaled time, so timeScale 0 freezes it. Minutes are
-    /// decremented each time the count crosses a multiple of 60. For example, 130 starts at minute
-    /// 2, and at 120 the minute drops to 1 and the display shows "01:00". The "0" prefix assumes
-    /// fewer than 10 minutes.
+    /// decremented each time the count drops below a multiple of 60. For example, 130 starts at
+    /// minute 2, 120 shows "02:00" and at 119 the minute drops to 1. The "0" prefix assumes fewer
+    /// than 10 minutes.
     /// </summary>
     public IEnumerator LevelTimeDisplay(int time)
     {
@@ -169,11 +169,11 @@ public class GamePlay : MonoBehaviour {
         {
             time--;
             Health.fillAmount = (float)time / LevelTime;
-            if (time % 60 == 0)
+            if (time % 60 == 59)
             {
                 minute--;
             }
-            if (time > 60)
+            if (time >= 60)
             {
                 if ((time - (time / 60) * 60) > 9)
                 { 
@@ -311,8 +311,8 @@ public class GamePlay : MonoBehaviour {
     }
 
     /// <summary>
-    /// Drives the loading bar until the held scene activates. The bar uses progress / 0.9 while the
-    /// text uses progress * 100, so at progress 0.45 the bar is half full and the text reads 45%.
+    /// Drives the loading bar until the held scene activates. The text follows the bar, so at
+    /// progress 0.45 the bar is half full and the text reads 50%.
     /// </summary>
     IEnumerator EndWait()
     {
@@ -325,7 +325,7 @@ public class GamePlay : MonoBehaviour {
             if (load.progress < 0.9f)
             {
                 LoadingBar.fillAmount = load.progress / 0.9f;
-                percentage = load.progress * 100;
+                percentage = (load.progress / 0.9f) * 100;
 
                 LoadingBarTex.text = (int)percentage + "%";
             }
