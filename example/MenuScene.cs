@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using static Build;
 
 /// <summary>
@@ -34,7 +35,8 @@ public static class MenuScene
         GameObject success = Popup("Success", ui, "Success");
         success.AddComponent<UnityAdShow>();
 
-        Clickable("Play", mainMenu, "Play", Shows(mainMenu, false), Shows(carSelection, true));
+        // The single-colour pass gives every button the colour of this first one.
+        Clickable("Play", mainMenu, "Play", Shows(mainMenu, false), Shows(carSelection, true)).GetComponent<Image>().color = new Color(1, 0.5f, 0, 1);
         Clickable("Controls", mainMenu, "Controls", Shows(mainMenu, false), Shows(controlSelection, true));
         Clickable("More", mainMenu, "More Games");
         Clickable("RateUs", mainMenu, "Rate Us");

@@ -10,8 +10,6 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-    public const string PrefsFile = "playerprefs.txt";
-
     public static void RegisterScenes()
     {
         EngineHost.RegisterScene(0, MenuScene.Build);
@@ -20,7 +18,7 @@ public static class Program
 
     static void Main()
     {
-        PlayerPrefs.UseFile(PrefsFile);
+        PlayerPrefs.UseFile("playerprefs.txt");
         RegisterScenes();
         EngineHost.LoadScene(0);
         EngineHost.Frame();

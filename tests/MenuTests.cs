@@ -16,6 +16,8 @@ public class MenuTests
         Assert.False(Shown("UI/StartLoading"));
         Assert.Equal("Sound On", Text("UI/MainMenu/Sound/Text"));
         Assert.False(GameObject.Find("UI").GetComponent<AudioSource>().mute);
+        Image play = GameObject.Find("UI/MainMenu/Play").GetComponent<Image>(), sound = GameObject.Find("UI/MainMenu/Sound").GetComponent<Image>();
+        Assert.Equal((play.sprite, play.color), (sound.sprite, sound.color));
         Click("UI/MainMenu/Play");
         Click("UI/CarSelection/Select");
         Assert.True(Shown(Grid + "3"));
