@@ -56,10 +56,7 @@ public static class Program
             case "click" when EngineHost.Click(GameObject.Find(argument)):
                 break;
             case "wait" when float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
-                for (int i = 0; i < Math.Round(seconds / 0.02f) && !Application.quitting; i++)
-                {
-                    EngineHost.Frame();
-                }
+                EngineHost.Run(seconds);
                 break;
             case "hold":
                 CF2Input.Hold(argument);
