@@ -79,9 +79,7 @@ public class GameTests
         Click("Finish/PausePanel/Restart");
         Assert.True(Shown("Finish/Loading"));
         EngineHost.Run(0.6f);
-        float fill = GameObject.Find("Finish/Loading/Bar").GetComponent<Image>().fillAmount;
-        Assert.InRange(fill, 0.1f, 0.9f);
-        Assert.Equal((int)(fill * 100) + "%", Text("Finish/Loading/Percent"));
+        TextFollowsBar("Finish/Loading");
         EngineHost.Run(2);
         Assert.False(first);
         Assert.True(Shown("Levels/Level1"));

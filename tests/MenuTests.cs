@@ -166,9 +166,7 @@ public class MenuTests
     {
         Assert.True(Shown("UI/EndLoading"));
         EngineHost.Run(0.5f);
-        float fill = GameObject.Find("UI/EndLoading/Bar").GetComponent<Image>().fillAmount;
-        Assert.InRange(fill, 0.1f, 0.9f);
-        Assert.Equal((int)(fill * 100) + "%", Text("UI/EndLoading/Percent"));
+        TextFollowsBar("UI/EndLoading");
         EngineHost.Run(2);
         Assert.True(Shown("GameManager"));
         Assert.False(Shown("UI/EndLoading"));

@@ -25,4 +25,12 @@ static class Play
     public static string Text(string path) => GameObject.Find(path).GetComponent<Text>().text;
 
     public static bool Shown(string path) => GameObject.Find(path);
+
+    /// <summary>Partway through a load, the loading panel's percentage text agrees with its bar.</summary>
+    public static void TextFollowsBar(string panel)
+    {
+        float fill = GameObject.Find(panel + "/Bar").GetComponent<Image>().fillAmount;
+        Assert.InRange(fill, 0.1f, 0.9f);
+        Assert.Equal((int)(fill * 100) + "%", Text(panel + "/Percent"));
+    }
 }
