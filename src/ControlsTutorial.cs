@@ -49,15 +49,15 @@ public class ControlsTutorial : MonoBehaviour
         if (showMsg)
         {
             // The fade runs at 0.5 alpha per second, about 2 s in all. OnGUI can run more than
-            // once per frame, and each call adds the step again.
-            if (textColor.a <= 1)
+            // once per frame, so the step is added on the repaint alone.
+            if (textColor.a <= 1 && Event.current.type == EventType.Repaint)
             {
                 textColor.a += 0.5f * Time.deltaTime;
             }
         }
         else
         {
-            if (textColor.a > 0)
+            if (textColor.a > 0 && Event.current.type == EventType.Repaint)
             {
                 textColor.a -= 0.5f * Time.deltaTime;
             }

@@ -63,13 +63,11 @@ public class HitDetect : MonoBehaviour {
         if(Health <= 0)
         {
             GetComponent<Animator>().SetTrigger("Die");
-            // These components are disabled on the first object tagged "Enemy", which need not be
-            // this one.
-            GameObject.FindGameObjectWithTag("Enemy").GetComponent<CapsuleCollider>().enabled = false;
-            GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyAttack>().enabled = false;
-            GameObject.FindGameObjectWithTag("Enemy").GetComponent<EnemyAI>().enabled = false;
-            GameObject.FindGameObjectWithTag("Enemy").GetComponent<HitDetect>().enabled = false;
-            GameObject.FindGameObjectWithTag("Enemy").GetComponent<ReadyToAttack>().enabled = false;
+            gameObject.GetComponent<CapsuleCollider>().enabled = false;
+            gameObject.GetComponent<EnemyAttack>().enabled = false;
+            gameObject.GetComponent<EnemyAI>().enabled = false;
+            gameObject.GetComponent<HitDetect>().enabled = false;
+            gameObject.GetComponent<ReadyToAttack>().enabled = false;
             Destroy(transform.gameObject, 10);
 
             GameObject.FindGameObjectWithTag("Player").GetComponent<FlyBehaviour>().enabled = false;

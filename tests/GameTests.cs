@@ -111,6 +111,10 @@ public class GameTests
     public void Hands_and_leg_hit_the_boss_until_it_dies_and_the_level_is_complete()
     {
         Scene(1, () => PlayerPrefs.SetString("Level", "1"));
+        // Another enemy stands before the boss in the scene.
+        EngineHost.RegisterScene(1, () => { Build.Node("Minion", tag: "Enemy").AddComponent<CapsuleCollider>(); GameScene.Build(); });
+        EngineHost.LoadScene(1);
+        EngineHost.Run(0.1f);
         Image bar = GameObject.FindGameObjectWithTag("Boss").GetComponent<Image>();
         Hit("Player");
         Assert.Equal(1f, bar.fillAmount);
@@ -124,6 +128,8 @@ public class GameTests
         Hit("RightHand");
         Assert.False(GameObject.Find("Boss").GetComponent<HitDetect>().enabled);
         Assert.False(GameObject.Find("Boss").GetComponent<EnemyAI>().enabled);
+        Assert.False(GameObject.Find("Boss").GetComponent<CapsuleCollider>().enabled);
+        Assert.True(GameObject.Find("Minion").GetComponent<CapsuleCollider>().enabled);
         Assert.False(PlayerBehavioursEnabled);
         Assert.False(Shown("Citizen1/Blood") || Shown("Citizen2/Blood"));
         Assert.Equal("unlocked", PlayerPrefs.GetString("Level2"));

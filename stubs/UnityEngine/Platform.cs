@@ -96,6 +96,15 @@ namespace UnityEngine
             EngineHost.drawn.Add($"texture {image.name} at ({position.x}, {position.y})");
     }
 
+    /// <summary>The event OnGUI handles: the host's one OnGUI pass a frame is the repaint.</summary>
+    public class Event
+    {
+        public static Event current { get; } = new Event();
+        public EventType type => EventType.Repaint;
+    }
+
+    public enum EventType { Repaint }
+
     public class GUIStyle
     {
         public TextAnchor alignment;
