@@ -63,11 +63,11 @@ public class HitDetect : MonoBehaviour {
         if(Health <= 0)
         {
             GetComponent<Animator>().SetTrigger("Die");
-            gameObject.GetComponent<CapsuleCollider>().enabled = false;
-            gameObject.GetComponent<EnemyAttack>().enabled = false;
-            gameObject.GetComponent<EnemyAI>().enabled = false;
-            gameObject.GetComponent<HitDetect>().enabled = false;
-            gameObject.GetComponent<ReadyToAttack>().enabled = false;
+            GetComponent<CapsuleCollider>().enabled = false;
+            GetComponent<EnemyAttack>().enabled = false;
+            GetComponent<EnemyAI>().enabled = false;
+            GetComponent<HitDetect>().enabled = false;
+            GetComponent<ReadyToAttack>().enabled = false;
             Destroy(transform.gameObject, 10);
 
             GameObject.FindGameObjectWithTag("Player").GetComponent<FlyBehaviour>().enabled = false;

@@ -110,11 +110,9 @@ public class GameTests
     [Fact]
     public void Hands_and_leg_hit_the_boss_until_it_dies_and_the_level_is_complete()
     {
-        Scene(1, () => PlayerPrefs.SetString("Level", "1"));
         // Another enemy stands before the boss in the scene.
-        EngineHost.RegisterScene(1, () => { Build.Node("Minion", tag: "Enemy").AddComponent<CapsuleCollider>(); GameScene.Build(); });
-        EngineHost.LoadScene(1);
-        EngineHost.Run(0.1f);
+        Scene(1, () => PlayerPrefs.SetString("Level", "1"),
+            () => { Build.Node("Minion", tag: "Enemy").AddComponent<CapsuleCollider>(); GameScene.Build(); });
         Image bar = GameObject.FindGameObjectWithTag("Boss").GetComponent<Image>();
         Hit("Player");
         Assert.Equal(1f, bar.fillAmount);

@@ -8,7 +8,8 @@ using Xunit;
 /// <summary>Starts a scene of the example afresh and plays it through the engine stand-in.</summary>
 static class Play
 {
-    public static void Scene(int buildIndex, Action prefs = null)
+    /// <summary>With build, the scene is built by it in place of the example's builder.</summary>
+    public static void Scene(int buildIndex, Action prefs = null, Action build = null)
     {
         PlayerPrefs.DeleteAll();
         prefs?.Invoke();
@@ -16,6 +17,10 @@ static class Play
         Application.quitting = false;
         Application.openedURL = null;
         Program.RegisterScenes();
+        if (build != null)
+        {
+            EngineHost.RegisterScene(buildIndex, build);
+        }
         EngineHost.LoadScene(buildIndex);
         EngineHost.Run(0.1f);
     }
