@@ -86,15 +86,15 @@ public class UI_Manager : MonoBehaviour {
     {
         // Child order under the UI root matters: index 2 is the purchase panel and 3 is car
         // selection, so the assignments here are not in child order.
-        StartLoading =UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(0).gameObject;
-        MainMenu = UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(1).gameObject;
-        CarSelection = UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(3).gameObject;
-        CarParchasePanel = UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(2).gameObject;
-        LevelSelection = UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(4).gameObject;
-        ControlSelection = UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(5).gameObject;
-        ExitMenu = UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(6).gameObject;
-        RateUsDialoge = UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(7).gameObject;
-        EndLoading = UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(8).gameObject;
+        StartLoading =GameObject.FindGameObjectWithTag("UI").transform.GetChild(0).gameObject;
+        MainMenu = GameObject.FindGameObjectWithTag("UI").transform.GetChild(1).gameObject;
+        CarSelection = GameObject.FindGameObjectWithTag("UI").transform.GetChild(3).gameObject;
+        CarParchasePanel = GameObject.FindGameObjectWithTag("UI").transform.GetChild(2).gameObject;
+        LevelSelection = GameObject.FindGameObjectWithTag("UI").transform.GetChild(4).gameObject;
+        ControlSelection = GameObject.FindGameObjectWithTag("UI").transform.GetChild(5).gameObject;
+        ExitMenu = GameObject.FindGameObjectWithTag("UI").transform.GetChild(6).gameObject;
+        RateUsDialoge = GameObject.FindGameObjectWithTag("UI").transform.GetChild(7).gameObject;
+        EndLoading = GameObject.FindGameObjectWithTag("UI").transform.GetChild(8).gameObject;
         Sound = MainMenu.transform.GetChild(4).gameObject;
         LoadingBar = EndLoading.transform.GetChild(3).gameObject.GetComponent<Image>();
         LoadingBarTex = EndLoading.transform.GetChild(2).gameObject.GetComponent<Text>();
@@ -106,7 +106,7 @@ public class UI_Manager : MonoBehaviour {
 
 
         //result 
-        AdsResult[0] = UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(9).gameObject;
+        AdsResult[0] = GameObject.FindGameObjectWithTag("UI").transform.GetChild(9).gameObject;
 
         //level selection screen
         Array.Resize(ref Levels, (TotalLevels - 1));
@@ -118,8 +118,8 @@ public class UI_Manager : MonoBehaviour {
         {
             // Unlocked buttons sit at children 1..13 of the level grid and their locked twins at
             // 15..27, so child i + 1 pairs with child i + 15.
-            Levels[i] = UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).transform.GetChild(i + 1).gameObject;
-            LockedLevels[i] = UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).transform.GetChild(i + 15).gameObject;
+            Levels[i] = GameObject.FindGameObjectWithTag("UI").transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).transform.GetChild(i + 1).gameObject;
+            LockedLevels[i] = GameObject.FindGameObjectWithTag("UI").transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).transform.GetChild(i + 15).gameObject;
 
         }
     }
@@ -176,8 +176,8 @@ public class UI_Manager : MonoBehaviour {
         // contain children 0..28.
         for (int i = 0; i < 14; i++)
         {
-            UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).transform.GetChild(i).gameObject.GetComponent<Image>().sprite = SingleSpriteLevel;
-            UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).transform.GetChild(i + 15).gameObject.GetComponent<Image>().sprite = SingleSpriteLockedLevel;
+            GameObject.FindGameObjectWithTag("UI").transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).transform.GetChild(i).gameObject.GetComponent<Image>().sprite = SingleSpriteLevel;
+            GameObject.FindGameObjectWithTag("UI").transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).transform.GetChild(i + 15).gameObject.GetComponent<Image>().sprite = SingleSpriteLockedLevel;
         }
         LevelSelection.transform.GetChild(2).GetComponent<Image>().sprite = SingleSprite;
         ControlSelection.transform.GetChild(0).GetComponent<Image>().sprite = SingleSprite;
@@ -202,8 +202,8 @@ public class UI_Manager : MonoBehaviour {
         CarSelection.transform.GetChild(5).GetComponent<Image>().color = MainMenu.transform.GetChild(0).GetComponent<Image>().color;
         for (int i = 0; i < 14; i++)
         {
-            UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).transform.GetChild(i).gameObject.GetComponent<Image>().color = MainMenu.transform.GetChild(0).GetComponent<Image>().color;
-            UnityEngine.GameObject.FindGameObjectWithTag("UI").transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).transform.GetChild(i + 15).gameObject.GetComponent<Image>().color = MainMenu.transform.GetChild(0).GetComponent<Image>().color;
+            GameObject.FindGameObjectWithTag("UI").transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).transform.GetChild(i).gameObject.GetComponent<Image>().color = MainMenu.transform.GetChild(0).GetComponent<Image>().color;
+            GameObject.FindGameObjectWithTag("UI").transform.GetChild(4).transform.GetChild(1).transform.GetChild(0).transform.GetChild(i + 15).gameObject.GetComponent<Image>().color = MainMenu.transform.GetChild(0).GetComponent<Image>().color;
         }
         LevelSelection.transform.GetChild(2).GetComponent<Image>().color = MainMenu.transform.GetChild(0).GetComponent<Image>().color;
         ControlSelection.transform.GetChild(0).GetComponent<Image>().color = MainMenu.transform.GetChild(0).GetComponent<Image>().color;
