@@ -81,7 +81,7 @@ public class GamePlay : MonoBehaviour {
             // StartPoint at val - 1, so both arrays need at least val entries.
             int val = int.Parse(PlayerPrefs.GetString("Level","1"));
            
-            Levels[val - 1].gameObject.SetActive(true);
+            Levels[val - 1].SetActive(true);
             GameObject.FindGameObjectWithTag("Player").transform.position = StartPoint[val - 1].transform.position;
             GameObject.FindGameObjectWithTag("Player").transform.rotation = StartPoint[val - 1].transform.rotation;
       
@@ -221,7 +221,7 @@ public class GamePlay : MonoBehaviour {
             GameObject.FindGameObjectWithTag("Player").GetComponent<EffectController>().enabled = false;
             if (GameObject.FindGameObjectWithTag("UI"))
             {
-                GameObject.FindGameObjectWithTag("UI").gameObject.SetActive(false);
+                GameObject.FindGameObjectWithTag("UI").SetActive(false);
             }
             GameObject.FindGameObjectWithTag("Finish").transform.FindChild("Fail").gameObject.SetActive(true);
         }

@@ -68,7 +68,7 @@ public class HitDetect : MonoBehaviour {
             GetComponent<EnemyAI>().enabled = false;
             GetComponent<HitDetect>().enabled = false;
             GetComponent<ReadyToAttack>().enabled = false;
-            Destroy(transform.gameObject, 10);
+            Destroy(gameObject, 10);
 
             GameObject.FindGameObjectWithTag("Player").GetComponent<FlyBehaviour>().enabled = false;
             GameObject.FindGameObjectWithTag("Player").GetComponent<BasicBehaviour>().enabled = false;
@@ -87,7 +87,7 @@ public class HitDetect : MonoBehaviour {
 
             if (GameObject.FindGameObjectWithTag("UI"))
             {
-                GameObject.FindGameObjectWithTag("UI").gameObject.SetActive(false);
+                GameObject.FindGameObjectWithTag("UI").SetActive(false);
             }
 
             // The unlock key is separate from "Level": with "Level" at "3", this writes "Level4" =
