@@ -91,8 +91,8 @@ public class AimBehaviour : GenericBehaviour {
 	void OnGUI() {
 		// The crosshair appears only once the smoothed pivot is within 0.05 of the aim pivot,
 		// meaning the camera has nearly finished moving in. A crosshair texture must be assigned.
-		float ratio = camScript.getCurrentPivotMagnitude(aimPivotOffset);
-		if (ratio < 0.05f) {
+		float pivotDistance = camScript.getCurrentPivotMagnitude(aimPivotOffset);
+		if (pivotDistance < 0.05f) {
 			// Show crosshair if zoomed in.
 			GUI.DrawTexture (new Rect (Screen.width / 2 - crosshair.width * 0.5f, Screen.height / 2 - crosshair.height * 0.5f, crosshair.width, crosshair.height), crosshair);
 		}
